@@ -1,0 +1,8 @@
+namespace Melsatix.WebServices.Interfaces;
+
+public interface IUpdateInfoService
+{
+    bool CheckForUpdate(string encryptedData);
+
+    byte[] GetLatestUpdateInfo(string encryptedData);
+}

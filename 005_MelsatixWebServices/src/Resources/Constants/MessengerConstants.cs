@@ -1,0 +1,7 @@
+namespace Melsatix.Resources.Constants
+{
+    public static class MessengerConstants
+    {
+        public const string ShowSettingsFlyout = "ShowSettingsFlyout";
+    }
+}
