@@ -10,7 +10,7 @@ namespace Melsatix.Translation
     {
         #region Constants
 
-        private static string DictionaryPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Resources\Dictionary.xml");
+        private static string DictionaryPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Dictionary.xml");
         private const string ProductName = "Melsatix";
         #endregion
 

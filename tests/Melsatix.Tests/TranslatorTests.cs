@@ -1,0 +1,16 @@
+using Melsatix.Translation;
+using Xunit;
+
+namespace Melsatix.Tests
+{
+    public class TranslatorTests
+    {
+        [Fact]
+        public void GetStringGivesTheDictionaryTextOfTheDefaultCulture()
+        {
+            Assert.Equal("Запиши", Translator.GetString("Save"));
+            Assert.Equal("Настройки на Melsatix", Translator.GetString("Settings"));
+            Assert.Equal("NoSuchKey", Translator.GetString("NoSuchKey"));
+        }
+    }
+}
