@@ -3,6 +3,7 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using Melsatix.Common.Interfaces.Services;
 using Melsatix.Common.Models.CompanyInfoService;
+using Telbebex.TransferFiles.Tools.Helpers;
 
 namespace Melsatix.WebServices.CompanyInfoService;
 
@@ -14,7 +15,7 @@ public class CompanyWebService : ICompanyInfoWebService
         try
         {
             HttpClient _client = new HttpClient() { DefaultRequestHeaders = { { "data", encryptedData } } };
-            var response = _client.PostAsync("https://services.example/CompanyInfoService/CompanyInfo", null).Result;
+            var response = _client.PostAsync($"{ConnectionConsts.ServicesIPAddress}CompanyInfoService/CompanyInfo", null).Result;
             companyInfoDTO = JsonConvert.DeserializeObject<CompanyInfoDTO>(response.Content.ReadAsStringAsync().Result);
         }
         catch (Exception)

@@ -10,14 +10,18 @@ namespace Telbebex.TransferFiles.Tools.Helpers
             {
                 case "Development":
                     SsoIPAddress = "http://localhost:62281/";
+                    ServicesIPAddress = "http://localhost:62282/";
                     break;
 
                 default:
                     SsoIPAddress = "https://services.example/SSO/";
+                    ServicesIPAddress = "https://services.example/";
                     break;
             }
         }
 
         public static string SsoIPAddress { get; }
+
+        public static string ServicesIPAddress { get; }
     }
 }

@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Melsatix.WebServices.Interfaces;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Telbebex.TransferFiles.Tools.Helpers;
 
 namespace Melsatix.WebServices.ProductIdentifierService;
 
@@ -13,7 +14,7 @@ public class ProductsIdentificatorService : IProductsIdentificationService
         try
         {
             HttpContent httpContent = new StringContent(JsonConvert.SerializeObject(productIdentificationInfo), System.Text.Encoding.UTF8, "application/json");
-            await httpClient.PostAsync("https://services.example/ProductIdentificatorService/api/ProductData", httpContent);
+            await httpClient.PostAsync($"{ConnectionConsts.ServicesIPAddress}ProductIdentificatorService/api/ProductData", httpContent);
         }
         catch (System.Exception)
         {

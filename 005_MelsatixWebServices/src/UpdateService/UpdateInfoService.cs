@@ -1,6 +1,7 @@
 using Melsatix.WebServices.Interfaces;
 using System;
 using System.Net.Http;
+using Telbebex.TransferFiles.Tools.Helpers;
 
 namespace Melsatix.WebServices.UpdateService;
 
@@ -11,7 +12,7 @@ public class UpdateInfoService: IUpdateInfoService
         try
         {
             HttpClient _client = new(){ DefaultRequestHeaders = { { "data", encryptedData.ToString() } } };
-            var response = _client.GetAsync("https://services.example/updateservice/Check").Result;
+            var response = _client.GetAsync($"{ConnectionConsts.ServicesIPAddress}updateservice/Check").Result;
             return response.IsSuccessStatusCode && Convert.ToBoolean(response.Content.ReadAsStringAsync().Result);
         }
         catch
@@ -25,7 +26,7 @@ public class UpdateInfoService: IUpdateInfoService
         try
         {
             HttpClient _client = new(){ DefaultRequestHeaders = { { "data", encryptedData.ToString() } } };
-            var response = _client.GetAsync("https://services.example/updateservice/GetVersionsInformation").Result;
+            var response = _client.GetAsync($"{ConnectionConsts.ServicesIPAddress}updateservice/GetVersionsInformation").Result;
             response.EnsureSuccessStatusCode();
             return Convert.FromBase64String(response.Content.ReadAsStringAsync().Result.Trim('\"'));
         }
