@@ -87,7 +87,7 @@ namespace Melsatix.Translation
         private static void GetChild(XmlNode root)
         {
             bool match = false;
-            foreach (XmlNode child in root.ChildNodes)
+            foreach (XmlNode child in root.SelectNodes("*"))
             {
                 match = false;
                 foreach (XmlAttribute att in child.Attributes)
@@ -119,7 +119,7 @@ namespace Melsatix.Translation
             string key;
             string value;
 
-            foreach (XmlNode node in root.ChildNodes)
+            foreach (XmlNode node in root.SelectNodes("*"))
             {
                 if (node.Name == "Languages")
                 {
@@ -164,7 +164,7 @@ namespace Melsatix.Translation
         {
             foreach (XmlNode langNode in root.ChildNodes)
             {
-                foreach (XmlNode node in langNode.ChildNodes)
+                foreach (XmlNode node in langNode.SelectNodes("*"))
                 {
                     foreach (XmlAttribute att in node.Attributes)
                     {
