@@ -39,6 +39,7 @@ namespace Melsatix.Translation
             set
             {
                 culture = value;
+                dict = null;
             }
         }
 

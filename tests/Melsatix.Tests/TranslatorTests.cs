@@ -12,5 +12,20 @@ namespace Melsatix.Tests
             Assert.Equal("Настройки на Melsatix", Translator.GetString("Settings"));
             Assert.Equal("NoSuchKey", Translator.GetString("NoSuchKey"));
         }
+
+        [Fact]
+        public void GetStringGivesTheTextsOfACultureSetAfterALookup()
+        {
+            Assert.Equal("Запиши", Translator.GetString("Save"));
+            try
+            {
+                Translator.Culture = "EN";
+                Assert.Equal("Melsatix settings", Translator.GetString("Settings"));
+            }
+            finally
+            {
+                Translator.Culture = "BG";
+            }
+        }
     }
 }
