@@ -251,7 +251,7 @@ namespace Melsatix.Updater
 
         private void StartMelsatixAndClose(string melsatixInstallationPath)
         {
-            Process.Start(Path.Combine(melsatixInstallationPath, "Melsatix.exe"));
+            Process.Start(Path.Combine(melsatixInstallationPath, Constants.Constants.MelsatixExe));
 
             Application.Current.Dispatcher.Invoke(() =>
             {
